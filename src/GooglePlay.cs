@@ -15,8 +15,8 @@ public class GooglePlay{
 	{
 	}
 
-	static string loginPage = "https://accounts.google.com/ServiceLogin";
-	static string baseURl = "https://play.google.com/apps/publish/v2/?dev_acc=YOUR_DEVELOPER_ACCOUNT_ID&pli=1";
+	public static string loginPage = "https://accounts.google.com/ServiceLogin";
+	public static string baseURl = "https://play.google.com/apps/publish/v2/?dev_acc=YOUR_DEVELOPER_ACCOUNT_ID&pli=1";
 	static string apkPage = "#ApkPlace";
 	static string marketPage = "#MarketListingPlace";
 	static string pricingPage = "#PricingPlace";
@@ -129,7 +129,7 @@ public class GooglePlay{
 		}
 		
 		Debug.Log("here");
-		driver.FindElement (By.XPath ("(//input[@type='file'])[1]")).SendKeys(Application.dataPath.Replace ("/","\\")+"\\AppStore\\slots.apk");
+		driver.FindElement (By.XPath ("(//input[@type='file'])[1]")).SendKeys(Application.dataPath+"/AppStore/slots.apk");
 		
 		wait3 = new WebDriverWait (driver, TimeSpan.FromSeconds (600));
 		wait3.Until (d => d.FindElement (By.XPath ("(//button/div[contains(text(),'Upload new APK')])")));
@@ -201,9 +201,9 @@ public class GooglePlay{
 		}
 
 		Debug.Log("here");
-		driver.FindElement (By.XPath ("(//input[@type='file'])[3]")).SendKeys(Application.dataPath.Replace ("/","\\")+"\\AppStore\\icon.png");
-		driver.FindElement (By.XPath ("(//input[@type='file'])[1]")).SendKeys (Application.dataPath.Replace ("/","\\")+"\\AppStore\\shot1.png");
-		driver.FindElement (By.XPath ("(//input[@type='file'])[2]")).SendKeys (Application.dataPath.Replace ("/","\\")+"\\AppStore\\shot2.png");
+		driver.FindElement (By.XPath ("(//input[@type='file'])[3]")).SendKeys(Application.dataPath+"/AppStore/icon.png");
+		driver.FindElement (By.XPath ("(//input[@type='file'])[1]")).SendKeys (Application.dataPath+"/AppStore/shot1.png");
+		driver.FindElement (By.XPath ("(//input[@type='file'])[2]")).SendKeys (Application.dataPath+"/AppStore/shot2.png");
 		js.ExecuteScript (JSToEnableByXPath("//h3"));
 
 		
