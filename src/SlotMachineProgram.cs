@@ -423,9 +423,9 @@ public class SlotMachineProgram : MonoBehaviour
 		
 		if (mat1.mainTexture.name == mat2.mainTexture.name)
 		{
-			StartCoroutine(FreeGame());
 			if (mat2.mainTexture.name == mat3.mainTexture.name)
 				StartCoroutine(Jackpot());
+			StartCoroutine(FreeGame());
 		}
 		else
 			StartCoroutine(NoLuck());
