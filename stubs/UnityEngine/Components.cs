@@ -106,9 +106,12 @@ namespace UnityEngine
 		public AudioClip clip;
 		float playedAt = float.NegativeInfinity;
 
+		// Nothing is heard here, so what plays is written out with the game time.
 		public void Play()
 		{
 			playedAt = Time.time;
+			if( clip != null )
+				System.Console.WriteLine( "[" + Time.time.ToString( "F2" ) + " s] " + name + " plays " + clip.name + " (" + clip.length.ToString( "F2" ) + " s)" );
 		}
 
 		public bool isPlaying

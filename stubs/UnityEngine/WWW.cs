@@ -19,9 +19,11 @@ namespace UnityEngine
 	{
 		static readonly HttpClient client = new HttpClient();
 		readonly Task<byte[]> request;
+		readonly string url;
 
 		public WWW( string url )
 		{
+			this.url = url;
 			request = client.GetByteArrayAsync( url );
 		}
 
@@ -42,7 +44,7 @@ namespace UnityEngine
 			long samples = 0;
 			for( int read; ( read = mpeg.ReadSamples( buffer, 0, buffer.Length ) ) > 0; )
 				samples += read;
-			return new AudioClip { length = (float)samples / ( mpeg.SampleRate * mpeg.Channels ) };
+			return new AudioClip { name = url, length = (float)samples / ( mpeg.SampleRate * mpeg.Channels ) };
 		}
 	}
 }
