@@ -37,14 +37,15 @@ public static class Program
 			RunDemo( DemoScenes.Build( scene ), 12 );
 	}
 
-	// Prints each cube's position and colour once a second of game time.
+	// Prints each cube's position, rotation and colour every half second of game time, so that the
+	// half-second tweens of the chain and flow show too.
 	static void RunDemo( Transform[] cubes, int seconds )
 	{
-		for( int second = 0; second <= seconds; second++ )
+		for( float time = 0; time <= seconds; time += 0.5f )
 		{
 			foreach( var cube in cubes )
-				Console.WriteLine( second + "s " + cube.name + " " + cube.position + " " + cube.renderer.material.color );
-			Engine.Run( 1 );
+				Console.WriteLine( time.ToString( "F1" ) + "s " + cube.name + " " + cube.position + " " + cube.eulerAngles + " " + cube.renderer.material.color );
+			Engine.Run( 0.5f );
 		}
 	}
 
