@@ -42,6 +42,7 @@ public class RenderQueueSorter : MonoBehaviour
 			}
 		}
 
+		queuesSet = true;
 		Destroy( this );
 	}
 }
