@@ -63,14 +63,15 @@ public class Stringy : MonoBehaviour
 					{ 
 						output=output.Insert(wsi, "\n"); 
 						output=output.Replace("\n ", "\n"); 
-						linei = i - wsi; 
+						linei = i - wsi - 1; 
+						wsi = i; 
 					}
 				} 
 				else 
 					wsi = i; 
 			}
 			
-			if (c=='\n') linei = 0;
+			if (c=='\n') { linei = -1; wsi = -1; }
 			
 			linei++; 
 			i++;
