@@ -13,7 +13,12 @@ namespace UnityEngine
 
 	public class TextAsset : Object
 	{
-		public string text { get; internal set; }
+		public string text { get; private set; }
+
+		public TextAsset( string text )
+		{
+			this.text = text;
+		}
 	}
 
 	public class Material : Object

@@ -103,7 +103,7 @@ namespace UnityEngine
 				if( file.EndsWith( ".png" ) || file.EndsWith( ".jpg" ) )
 					asset = new Texture { name = name };
 				else
-					asset = new TextAsset { name = name, text = File.ReadAllText( file ) };
+					asset = new TextAsset( File.ReadAllText( file ) ) { name = name };
 				loaded[file] = asset;
 			}
 			return asset;
