@@ -1,5 +1,9 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -23,5 +27,33 @@ public static class Play
 	{
 		Engine.PressMouse( screenPoint );
 		Engine.Frame();
+	}
+
+	// Starts a stand-in server of stubs/ on a free port of 127.0.0.1 for the rest of the run; what it
+	// prints goes to printed.
+	public static int StartServer( string script, DataReceivedEventHandler printed = null )
+	{
+		var listener = new TcpListener( IPAddress.Loopback, 0 );
+		listener.Start();
+		int port = ( (IPEndPoint)listener.LocalEndpoint ).Port;
+		listener.Stop();
+		var root = Path.GetFullPath( Path.Combine( AppContext.BaseDirectory, "../../../.." ) );
+		var server = Process.Start( new ProcessStartInfo( "python3", root + "/stubs/" + script + " " + port ) { RedirectStandardError = true, RedirectStandardOutput = true } );
+		server.OutputDataReceived += printed ?? ( ( sender, e ) => { } );
+		server.BeginOutputReadLine();
+		server.BeginErrorReadLine();
+		AppDomain.CurrentDomain.ProcessExit += ( sender, e ) => server.Kill();
+		for( var wait = Stopwatch.StartNew(); wait.Elapsed.TotalSeconds < 10; Thread.Sleep( 50 ) )
+		{
+			try
+			{
+				new TcpClient( "127.0.0.1", port ).Dispose();
+				break;
+			}
+			catch( SocketException )
+			{
+			}
+		}
+		return port;
 	}
 }

@@ -1,8 +1,5 @@
 using System;
 using System.Diagnostics;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using UnityEngine;
@@ -15,27 +12,9 @@ public class SpeechTests
 	[ModuleInitializer]
 	internal static void StartSpeechServer()
 	{
-		var listener = new TcpListener( IPAddress.Loopback, 0 );
-		listener.Start();
-		int port = ( (IPEndPoint)listener.LocalEndpoint ).Port;
-		listener.Stop();
-		var root = Path.GetFullPath( Path.Combine( AppContext.BaseDirectory, "../../../.." ) );
-		var server = Process.Start( new ProcessStartInfo( "python3", root + "/stubs/tts/server.py " + port ) { RedirectStandardError = true } );
-		server.BeginErrorReadLine();
-		AppDomain.CurrentDomain.ProcessExit += ( sender, e ) => server.Kill();
+		int port = Play.StartServer( "tts/server.py" );
 		Environment.SetEnvironmentVariable( "http_proxy", "http://127.0.0.1:" + port );
 		Environment.SetEnvironmentVariable( "no_proxy", "127.0.0.1,localhost" );
-		for( var wait = Stopwatch.StartNew(); wait.Elapsed.TotalSeconds < 10; Thread.Sleep( 50 ) )
-		{
-			try
-			{
-				new TcpClient( "127.0.0.1", port ).Dispose();
-				return;
-			}
-			catch( SocketException )
-			{
-			}
-		}
 	}
 
 	// Runs frames until the condition holds, giving the speech server real time to answer.
