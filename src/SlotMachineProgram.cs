@@ -663,7 +663,7 @@ public class SlotMachineProgram : MonoBehaviour
 		float timeElapsed = 0;
 		int currNum = startNumber;
 		
-		if (currNum == destination || destination == 0)
+		if (currNum == destination)
 			yield break;
 		
 		while (timeElapsed < totalTime)

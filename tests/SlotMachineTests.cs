@@ -56,6 +56,20 @@ public class SlotMachineTests
 	}
 
 	[Fact]
+	public void APullDownToZeroShowsZero()
+	{
+		Play.NewScene();
+		PlayerPrefs.SetInt( "numTimesLaunched", 1 );
+		PlayerPrefs.SetInt( "savedScore", 10 );
+		scene = SlotScene.Build();
+		Engine.Frame();
+		Play.Press( SlotScene.emptySpace );
+		Engine.Run( 0.4f );
+		Assert.Equal( "0 Rupees", scene.coinsText.text );
+		Assert.Equal( "0 Rupees", scene.coinsText2.text );
+	}
+
+	[Fact]
 	public void PressesWhileSpinningStopTheReels()
 	{
 		Launch();
