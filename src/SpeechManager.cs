@@ -42,8 +42,8 @@ public class SpeechManager : MonoBehaviour
 	
 	public void PlayAmazingMusic()
 	{
-		StopAllCoroutines();
-		StartCoroutine(PlayMusic());
+		StopCoroutine("PlayMusic");
+		StartCoroutine("PlayMusic");
 	}
 	
 	private IEnumerator PlayMusic()

@@ -43,12 +43,6 @@ namespace UnityEngine
 			}
 		}
 
-		public void StopAllCoroutines()
-		{
-			foreach( var coroutine in coroutines.ToArray() )
-				coroutine.Stop( this );
-		}
-
 		internal void ResumeCoroutines()
 		{
 			foreach( var coroutine in coroutines.ToArray() )
