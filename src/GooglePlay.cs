@@ -30,15 +30,19 @@ public class GooglePlay{
 		options.AddArgument ("--start-maximized");           
 		IWebDriver driver = new ChromeDriver (options);
 		
-		
-		Login(driver);
-		CreateApplication(driver,humanReadableName);
-		UploadAPK(driver,appName,true);
-		PricingAndDistribution(driver, appName);
-		PopulateStoreListing(driver,appName, humanReadableName, description);	
-		GoLive(driver,appName);
-		
-		driver.Quit ();
+		try
+		{
+			Login(driver);
+			CreateApplication(driver,humanReadableName);
+			UploadAPK(driver,appName,true);
+			PricingAndDistribution(driver, appName);
+			PopulateStoreListing(driver,appName, humanReadableName, description);	
+			GoLive(driver,appName);
+		}
+		finally
+		{
+			driver.Quit ();
+		}
 	}
 	
 	public static void Login(IWebDriver driver)
