@@ -221,6 +221,7 @@ public class GooglePlay{
 		}
 		catch { 
 			Debug.Log("wait failed"); 
+			throw;
 		}
 		
 		try { 
@@ -232,6 +233,7 @@ public class GooglePlay{
 		}
 		catch { 
 			Debug.Log("wait failed"); 
+			throw;
 		}
 		
 		try { 
@@ -243,6 +245,7 @@ public class GooglePlay{
 		}
 		catch { 
 			Debug.Log("wait failed"); 
+			throw;
 		}
 		
 		
@@ -293,6 +296,7 @@ public class GooglePlay{
 		}
 		catch { 
 			Debug.Log("publish failed"); 
+			throw;
 		}
 		
 		
