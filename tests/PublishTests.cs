@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
@@ -11,9 +12,8 @@ public class PublishTests
 		Play.NewScene();
 		var printed = new List<string>();
 		int port = Play.StartServer( "playconsole/server.py", ( sender, e ) => { lock( printed ) printed.Add( e.Data ); } );
-		GooglePlay.loginPage = "http://127.0.0.1:" + port + "/ServiceLogin";
-		GooglePlay.baseURl = "http://127.0.0.1:" + port + "/apps/publish/";
-		GooglePlay.Publish( "slots", "Rupee Slots", "A slot machine" );
+		Environment.SetEnvironmentVariable( "PLAY_CONSOLE", "http://127.0.0.1:" + port );
+		Program.Main( new[] { "publish", "slots", "Rupee Slots", "A slot machine" } );
 		Assert.Contains( "done publishing", Play.log.ToString() );
 		string Uploaded( string step, string file ) => step + " uploaded: " + file + " " + new FileInfo( Application.dataPath + "/AppStore/" + file ).Length + " bytes";
 		var expected = new[]
