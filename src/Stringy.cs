@@ -87,7 +87,6 @@ public class Stringy : MonoBehaviour
 		
 	void Awake()
 	{
-		float t=Time.realtimeSinceStartup;
 		if (byID.Count == 0)
 		{
 			//load xml

@@ -5,7 +5,6 @@
  */
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 
@@ -13,10 +12,8 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		static readonly Stopwatch clock = Stopwatch.StartNew();
 		public static float deltaTime { get; internal set; }
 		public static float time { get; internal set; }
-		public static float realtimeSinceStartup { get { return (float)clock.Elapsed.TotalSeconds; } }
 	}
 
 	public enum KeyCode
